@@ -19,7 +19,7 @@ public class CameraZoom : MonoBehaviour
 
   void Start()
   {
-    DefaultPosition=transform.position;
+    GlobalValues.CameraDefaultPosition=transform.position;
     tempPosition=transform.position;
   }
   void LateUpdate()
