@@ -18,9 +18,9 @@ public static class Program
     {
         var scroller = Menu(60, 3);
         Until(() => scroller.transform.childCount > 0);
-        var rows = Rows(scroller.transform).ToList();
+        var rows = ActiveChildren(scroller.transform).ToList();
         foreach (var row in rows)
-            Console.WriteLine($"row {rows.IndexOf(row)}: " + string.Join(" | ", Rows(row).Select(slot => slot.GetChild(0))
+            Console.WriteLine($"row {rows.IndexOf(row)}: " + string.Join(" | ", ActiveChildren(row).Select(slot => slot.GetChild(0))
                 .Select(p => $"{p.name} {p.gameObject.tag}{(p.GetChild(0).gameObject.activeSelf ? " locked" : "")}")));
 
         Click(Tile("0", "1"));
@@ -34,9 +34,9 @@ public static class Program
         Click(footer.GetChild(2).gameObject);
         var drawing = GameObject.FindGameObjectWithTag("Drawing");
         var groups = drawing.transform.GetChild(0);
-        Console.WriteLine($"scales {string.Join(" ", Rows(footer).Select(b => b.localScale.x))}, colour {GlobalValues.CurrentlySelectedButtonColor}, "
-            + $"enableMouse {drawing.GetComponent<MobilePaint>().enableMouse}, points shown: group {Rows(groups).Single().name}");
-        foreach (var point in Rows(groups.GetChild(2)).ToList()) GameObject.Destroy(point.gameObject);
+        Console.WriteLine($"scales {string.Join(" ", ActiveChildren(footer).Select(b => b.localScale.x))}, colour {GlobalValues.CurrentlySelectedButtonColor}, "
+            + $"enableMouse {drawing.GetComponent<MobilePaint>().enableMouse}, points shown: group {ActiveChildren(groups).Single().name}");
+        foreach (var point in ActiveChildren(groups.GetChild(2)).ToList()) GameObject.Destroy(point.gameObject);
         Engine.Frame();
         Console.WriteLine($"colour 2 painted: number shown {footer.GetChild(2).GetChild(0).GetComponent<Text>().enabled}, tick shown {footer.GetChild(2).GetChild(1).gameObject.activeSelf}");
 
@@ -60,7 +60,7 @@ public static class Program
     }
 
     // The active children, in order.
-    public static IEnumerable<Transform> Rows(Transform parent) =>
+    public static IEnumerable<Transform> ActiveChildren(Transform parent) =>
         Enumerable.Range(0, parent.childCount).Select(parent.GetChild).Where(c => c.gameObject.activeSelf);
 
     public static GameObject Make(string name, Transform parent, params Type[] components)

@@ -20,7 +20,7 @@ public class GameTests
         Input.touches = new Touch[0];
     }
 
-    static Transform Picture(EnhancedScroller scroller, int row, int slot) => Program.Rows(scroller.transform).ElementAt(row).GetChild(slot).GetChild(0);
+    static Transform Picture(EnhancedScroller scroller, int row, int slot) => Program.ActiveChildren(scroller.transform).ElementAt(row).GetChild(slot).GetChild(0);
 
     static bool Locked(EnhancedScroller scroller, int row, int slot) => Picture(scroller, row, slot).GetChild(0).gameObject.activeSelf;
 
@@ -50,7 +50,7 @@ public class GameTests
         Assert.False(Locked(scroller, 32, 0));
         GameObject.FindObjectOfType<CustomAds>().AdsSequence.Clear();
         scroller.GetComponent<SimpleDemo>().LoadSmallDataButton_OnClick();
-        Assert.Equal((63, 50), (scroller.transform.childCount, Program.Rows(scroller.transform).Count()));
+        Assert.Equal((63, 50), (scroller.transform.childCount, Program.ActiveChildren(scroller.transform).Count()));
         Assert.Equal(("NormalCell", "0"), (Picture(scroller, 0, 0).gameObject.tag, Picture(scroller, 0, 0).name));
     }
 
@@ -110,7 +110,7 @@ public class GameTests
         Assert.Equal(new[] { 0.8f, 0.8f, 1, 0.8f }, Enumerable.Range(0, 4).Select(i => footer.GetChild(i).localScale.x));
         Assert.Equal(footer.GetChild(2).GetComponent<Image>().color, GlobalValues.CurrentlySelectedButtonColor);
         Assert.False(drawing.GetComponent<MobilePaint>().enableMouse);
-        Assert.Equal("2", Program.Rows(drawing.transform.GetChild(0)).Single().name);
+        Assert.Equal("2", Program.ActiveChildren(drawing.transform.GetChild(0)).Single().name);
         drawing.GetComponent<MobilePaint>().enableMouse = true;
         Program.Click(footer.GetChild(2).gameObject);
         Assert.True(drawing.GetComponent<MobilePaint>().enableMouse);
@@ -122,7 +122,7 @@ public class GameTests
         var footer = Program.Paint(2);
         var group = GameObject.FindGameObjectWithTag("Drawing").transform.GetChild(0).GetChild(1);
         Program.Until(() => footer.childCount > 1 && footer.GetChild(1).gameObject.activeSelf);
-        foreach (var point in Program.Rows(group).ToList()) GameObject.Destroy(point.gameObject);
+        foreach (var point in Program.ActiveChildren(group).ToList()) GameObject.Destroy(point.gameObject);
         Engine.Frame();
         Assert.Equal((false, true), (footer.GetChild(1).GetChild(0).GetComponent<Text>().enabled, footer.GetChild(1).GetChild(1).gameObject.activeSelf));
         Assert.Equal((true, false), (footer.GetChild(0).GetChild(0).GetComponent<Text>().enabled, footer.GetChild(0).GetChild(1).gameObject.activeSelf));
