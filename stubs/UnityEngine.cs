@@ -113,8 +113,8 @@ namespace UnityEngine
 
         internal void Drop()
         {
-            transform.SetParent(null);
-            foreach (var g in all.Where(g => g == this || g.transform.IsChildOf(transform)).ToList()) all.Remove(g);
+            transform.parent?.children.Remove(transform);
+            all.RemoveAll(g => g == this || g.transform.IsChildOf(transform));
         }
     }
 
