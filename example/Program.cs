@@ -19,8 +19,8 @@ public static class Program
         var scroller = Menu(60, 3);
         Until(() => scroller.transform.childCount > 0);
         var rows = ActiveChildren(scroller.transform).ToList();
-        foreach (var row in rows)
-            Console.WriteLine($"row {rows.IndexOf(row)}: " + string.Join(" | ", ActiveChildren(row).Select(slot => slot.GetChild(0))
+        for (int i = 0; i < rows.Count; i++)
+            Console.WriteLine($"row {i}: " + string.Join(" | ", ActiveChildren(rows[i]).Select(slot => slot.GetChild(0))
                 .Select(p => $"{p.name} {p.gameObject.tag}{(p.GetChild(0).gameObject.activeSelf ? " locked" : "")}")));
 
         Click(Tile("0", "1"));
