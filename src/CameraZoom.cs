@@ -40,7 +40,7 @@ public class CameraZoom : MonoBehaviour
               {
                 transform.position=transform.position - new Vector3(Input.GetTouch(0).deltaPosition.x*GetComponent<Camera>().orthographicSize/200,0,0);
               }
-              if(Mathf.Abs(this.transform.position.y - Input.GetTouch(0).deltaPosition.y*GetComponent<Camera>().orthographicSize/200)<Mathf.Abs(GlobalValues.CameraDefaultPosition.x)+MoveLimit)
+              if(Mathf.Abs(this.transform.position.y - Input.GetTouch(0).deltaPosition.y*GetComponent<Camera>().orthographicSize/200)<Mathf.Abs(GlobalValues.CameraDefaultPosition.y)+MoveLimit)
               {
                 transform.position=transform.position - new Vector3(0,Input.GetTouch(0).deltaPosition.y*GetComponent<Camera>().orthographicSize/200,0);
               }

@@ -134,6 +134,7 @@ public class GameTests
         Program.Paint(1);
         var zoom = GameObject.FindObjectOfType<CameraZoom>();
         var camera = zoom.GetComponent<Camera>();
+        zoom.transform.position = new Vector3(0, 400, -10);
         Engine.Frame();
         Input.touches = new[] { Program.Finger(100, -100), Program.Finger(300, 100) };
         Engine.Frame();
@@ -148,17 +149,20 @@ public class GameTests
         zoom.ChangeMode(mode);
         Assert.Equal("move", mode.sprite.name);
         Engine.Frame();
-        Assert.Equal(new Vector3(35, 0, -10), zoom.transform.position);
+        Assert.Equal(new Vector3(35, 400, -10), zoom.transform.position);
         Input.touches = new[] { Program.Finger(100, -80), Program.Finger(300, 10) };
         Engine.Frame();
-        Assert.Equal(new Vector3(315, 0, -10), zoom.transform.position);
+        Assert.Equal(new Vector3(315, 400, -10), zoom.transform.position);
         Engine.Frame();
-        Assert.Equal(new Vector3(315, 0, -10), zoom.transform.position);
+        Assert.Equal(new Vector3(315, 400, -10), zoom.transform.position);
+        Input.touches = new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(0, -40) }, Program.Finger(300, 10) };
+        Engine.Frame();
+        Assert.Equal(new Vector3(315, 540, -10), zoom.transform.position);
         zoom.ChangeMode(mode);
         Assert.Equal("zoom", mode.sprite.name);
         Assert.True(zoom.ResetButton.GetComponent<Button>().interactable);
         zoom.MoveToDefault();
-        Assert.Equal((new Vector3(0, 0, -10), 900f, false), (zoom.transform.position, camera.orthographicSize, zoom.ResetButton.GetComponent<Button>().interactable));
+        Assert.Equal((new Vector3(0, 400, -10), 900f, false), (zoom.transform.position, camera.orthographicSize, zoom.ResetButton.GetComponent<Button>().interactable));
     }
 
     [Fact]
