@@ -8,13 +8,13 @@ using UnityEngine.SceneManagement;
 public class BannerAdjustment : MonoBehaviour
 {
   public RectTransform rect;
-  public float a; 
+  public float defaultHeight;
 
   void Awake()
   {
    rect=GetComponent<RectTransform>();
    // Keep the authored height so Update can restore it once no banner is loaded.
-   a=rect.sizeDelta.y;
+   defaultHeight=rect.sizeDelta.y;
   }
 
   void Update()
@@ -28,6 +28,6 @@ public class BannerAdjustment : MonoBehaviour
     }
     else
 
-      rect.sizeDelta=new Vector2(rect.sizeDelta.x,a);
+      rect.sizeDelta=new Vector2(rect.sizeDelta.x,defaultHeight);
   }
 }
