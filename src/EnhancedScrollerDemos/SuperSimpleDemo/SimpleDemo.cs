@@ -11,7 +11,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo {
     /// whose first slot index is a multiple of adOffset for a promotional row.
     /// </summary>
     public class SimpleDemo : MonoBehaviour, IEnhancedScrollerDelegate {
-        private AllImages script;
+        private AllImages allImages;
         private SmallList<Data> _data;
         public EnhancedScroller scroller;
         public EnhancedScrollerCellView cellViewPrefab;
@@ -25,7 +25,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo {
         {
             // Needs exactly one active object tagged IMAGES carrying AllImages before the scroller
             // asks for cells.
-            script = GameObject.FindGameObjectWithTag("IMAGES").GetComponent<AllImages>();
+            allImages = GameObject.FindGameObjectWithTag("IMAGES").GetComponent<AllImages>();
             scroller.Delegate = this;
 
             ads_script = FindObjectOfType<CustomAds>();
@@ -37,7 +37,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo {
             // A zero wait still defers the lookups to a later frame, after other Start methods
             // have run.
             yield return new WaitForSeconds(0);
-            script = GameObject.FindGameObjectWithTag("IMAGES").GetComponent<AllImages>();
+            allImages = GameObject.FindGameObjectWithTag("IMAGES").GetComponent<AllImages>();
             scroller.Delegate = this;
 
             ads_script = FindObjectOfType<CustomAds>();
@@ -76,7 +76,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo {
         public int GetNumberOfCells(EnhancedScroller scroller)
         {
             // Integer halving drops the last picture when the count is odd.
-            ImagesCount = script.tex.Length;
+            ImagesCount = allImages.tex.Length;
             // With promotions, adOffset must not be 2, because that divides by zero. Example: 100
             // pictures, adOffset 10 gives 50 + 50/4 + 1 = 63 rows.
             return ads_script.AdsSequence.Count == 0 ? ImagesCount / 2 : (ImagesCount / 2) + (ImagesCount / 2) / ((ads_script.adOffset / 2) - 1)+1;
@@ -158,7 +158,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo {
             }
             // The tag is reset because this cell may have been a promotional row last time.
             cell.transform.GetChild(0).GetChild(0).gameObject.tag = "NormalCell";
-            cell.transform.GetChild(0).GetChild(0).gameObject.GetComponent<RawImage>().texture = script.tex[newindex];
+            cell.transform.GetChild(0).GetChild(0).gameObject.GetComponent<RawImage>().texture = allImages.tex[newindex];
             // The texture index is stored as the object name.
             cell.transform.GetChild(0).GetChild(0).name = newindex.ToString();
 
@@ -175,7 +175,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo {
                 cell.transform.GetChild(1).GetChild(0).GetChild(0).gameObject.SetActive(false);
             }
             cell.transform.GetChild(1).GetChild(0).gameObject.tag = "NormalCell";
-            cell.transform.GetChild(1).GetChild(0).gameObject.GetComponent<RawImage>().texture = script.tex[newindex];
+            cell.transform.GetChild(1).GetChild(0).gameObject.GetComponent<RawImage>().texture = allImages.tex[newindex];
             cell.transform.GetChild(1).GetChild(0).name = newindex.ToString();
             
         }
