@@ -11,7 +11,7 @@ public class CameraZoom : MonoBehaviour
   public float MoveLimit;
   private Vector3 DefaultPosition;
   private Vector3 tempPosition;
-  private bool ZoomORMove=false;
+  private bool MoveMode=false;
   public Sprite move,zoom;
   private bool positionIsChanged;
   public GameObject ResetButton;
@@ -24,7 +24,7 @@ public class CameraZoom : MonoBehaviour
   }
   void LateUpdate()
   {
-    if (ZoomORMove)
+    if (MoveMode)
     {
 
       if(Input.touchCount==2)
@@ -53,7 +53,7 @@ public class CameraZoom : MonoBehaviour
           }
 
       }
-    else if(!ZoomORMove)
+    else if(!MoveMode)
     {
 
       if(Input.touchCount == 2)
@@ -96,15 +96,15 @@ public class CameraZoom : MonoBehaviour
 
   public void ChangeMode(Image image)
   {
-    if(ZoomORMove)
+    if(MoveMode)
     {
-      ZoomORMove=!ZoomORMove;
+      MoveMode=!MoveMode;
       image.sprite=zoom;
     }
     else
     {
 
-    ZoomORMove=!ZoomORMove;
+    MoveMode=!MoveMode;
     image.sprite=move;
     }
 
