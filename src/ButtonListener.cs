@@ -62,11 +62,8 @@ public class ButtonListener : AdsCalling {
    {
     
     GameObject button = EventSystem.current.currentSelectedGameObject;
-    int childIndex = button.transform.GetSiblingIndex();
     // The parent's name must be an integer, or Convert throws.
     int parentIndex = Convert.ToInt32(button.transform.parent.name);
-
-    int index =(parentIndex*2+ childIndex); 
 
      // Parents 0, 5, 10… hold promotion tiles instead of pictures.
      if(parentIndex%5==0)
