@@ -1,4 +1,4 @@
-// Each job through the game's own scripts, in the scenes that the example builds, on the stand-in engine.
+// Each feature, through the game's own scripts, in the scenes that the example builds, on the stand-in engine.
 using System;
 using System.IO;
 using System.Linq;
